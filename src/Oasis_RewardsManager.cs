@@ -97,7 +97,9 @@ public class Oasis_RewardsManager : MonoBehaviour
     }
 
 
+    // The reward is money: coins equal to the dates just paid.
     void getReward() { 
+        PlayerPrefs.SetInt("key_nCoins", PlayerPrefs.GetInt("key_nCoins", 0) + nextRewardValue);
     }
 
 }

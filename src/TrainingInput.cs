@@ -1,0 +1,9 @@
+/// <summary>
+/// The inputs a tutorial stage waits for.
+/// </summary>
+public enum TrainingInput
+{
+    JoystickMovement,
+    EagleEye,
+    Dodge
+}
