@@ -14,6 +14,6 @@ public class Breath : MonoBehaviour {
 	void  StartTween()
     {
         // Moves 10 units up over 5 seconds and back again, ping-ponging.
-        LeanTween.moveY(this.GetComponent<RectTransform>(), this.GetComponent<RectTransform>().rect.position.y+10, 5f).setLoopPingPong().setEase(LeanTweenType.easeOutBack);
+        LeanTween.moveY(this.GetComponent<RectTransform>(), this.GetComponent<RectTransform>().anchoredPosition.y+10, 5f).setLoopPingPong().setEase(LeanTweenType.easeOutBack);
     }
 }

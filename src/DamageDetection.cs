@@ -36,6 +36,9 @@ public class DamageDetection : EnemyAI
     }
 
     [SerializeField] float shakeDuration = 0.5f, shakeStrength = 5, timeBetweenShakes = 0.2f;
+    // Shakes that overlap share the position the first one started from; the last to end restores it.
+    Vector3 myStartPos;
+    int shakes;
     /// <summary>
     /// Jitters on the horizontal plane for shakeDuration, then snaps back to where it started.
     /// </summary>
@@ -44,7 +47,8 @@ public class DamageDetection : EnemyAI
         float shakeEndTime = Time.time + shakeDuration;
         var myTrans = transform;
 
-        Vector3 myStartPos = myTrans.position;
+        if (shakes++ == 0)
+            myStartPos = myTrans.position;
         // Cached once so the loop does not allocate a new wait each step.
         WaitForSeconds WFS_timeBetweenShakes = new WaitForSeconds(timeBetweenShakes);
 
@@ -54,6 +58,7 @@ public class DamageDetection : EnemyAI
             yield return WFS_timeBetweenShakes;
         }
 
-        myTrans.position = myStartPos;
+        if (--shakes == 0)
+            myTrans.position = myStartPos;
     }
 }

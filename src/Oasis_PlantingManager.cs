@@ -38,11 +38,12 @@ public class Oasis_PlantingManager : MonoBehaviour
     }
     public int NDates {
         get { return GameManager.gameManager.Dates; }
-        // Unlike NSeeds, setting dates does not save to PlayerPrefs.
+        // Every date change is saved at once too; only its own key, as the seeds may not be loaded yet.
         set {
             nDates = value;
             GameManager.gameManager.Dates = value;
             DatesText.text = nDates.ToString();
+            PlayerPrefs.SetInt("key_nDates", value);
         }
     }
 

@@ -25,8 +25,8 @@ public class TrainingInputListener : MonoBehaviour {
             // add up.
             if (InputManager.isMoving)
             {
-                // Scaling by timeScale means the time does not build up while paused.
-                moveTime += Time.deltaTime * Time.timeScale;
+                // Time.deltaTime is already scaled, so the time does not build up while paused.
+                moveTime += Time.deltaTime;
 
                 if (moveTime > moveDuration)
                 {
@@ -50,7 +50,7 @@ public class TrainingInputListener : MonoBehaviour {
                     {
 
                     // Hold time counts only while the button is down.
-                    eagleEyeTime += Time.deltaTime * Time.timeScale;
+                    eagleEyeTime += Time.deltaTime;
 
                     }
 

@@ -1,5 +1,5 @@
 // Small working replacement for the LeanTween add-on, written from its calls in src/: moveY on a
-// RectTransform and value, with easeOutBack, ping-pong loops and completion callbacks. Tweens
+// RectTransform and value, with easeOutBack, ping-pong loops, completion callbacks and cancel. Tweens
 // advance on scaled game time at the end of each of the engine stand-in's frames, and stop when
 // their object is destroyed.
 using System;
@@ -73,6 +73,12 @@ public static class LeanTween
     public static LTDescr moveY(RectTransform rectTrans, float to, float time)
     {
         return value(rectTrans.gameObject, y => rectTrans.anchoredPosition = new Vector2(rectTrans.anchoredPosition.x, y), rectTrans.anchoredPosition.y, to, time);
+    }
+
+    // Stops the object's tweens where they are, without their on-complete.
+    public static void cancel(GameObject gameObject)
+    {
+        tweens.RemoveAll(t => t.gameObject == gameObject);
     }
 
     public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)

@@ -182,15 +182,22 @@ public class LevelTests
     {
         Play.Load("Level_1");
         RectTransform drop = Play.Get<RectTransform>("ButtonsTween"), breath = Play.Get<RectTransform>("BreathButton");
+        breath.anchoredPosition = new Vector2(0, 100);
         Assert.InRange(drop.anchoredPosition.y, 1400f, 1500f);
         Engine.Run(1.9f);
-        Assert.Equal(0f, breath.anchoredPosition.y);
+        Assert.Equal(100f, breath.anchoredPosition.y);
 
         Engine.Run(1.1f);
         Assert.Equal(0f, drop.anchoredPosition.y);
-        Assert.NotEqual(0f, breath.anchoredPosition.y);
+        Assert.InRange(breath.anchoredPosition.y, 101f, 110f);
         Engine.Run(1);
         Assert.InRange(drop.anchoredPosition.y, 1f, 10f);
+
+        // Enabled again mid-bob, it drops back to the same rest.
+        drop.gameObject.SetActive(false);
+        drop.gameObject.SetActive(true);
+        Engine.Run(3.02f);
+        Assert.Equal(0f, drop.anchoredPosition.y);
     }
 
     [Fact]

@@ -92,6 +92,8 @@ public class OasisTests
         Assert.Equal(5, PlayerPrefs.GetInt("key_nCoins"));
         Assert.Equal("10", Play.Text("RewardPrice"));
         Assert.False(Play.Shown("GetRewardButton"));
+        Play.Load("Oasis");
+        Assert.Equal("0", Play.Text("Dates"));
 
         Oasis_RewardsManager.instance.collectReward();
         Assert.Equal("Not Enough dates!!", Play.Text("Message"));
