@@ -59,8 +59,8 @@ public class Oasis_RewardsManager : MonoBehaviour
         else
         {
             //update that slider value
-            neededDatesSlider.maxValue = (int)nextRewardValue;
-            neededDatesSlider.value = (int)Oasis_PlantingManager.Instance.NDates;
+            neededDatesSlider.maxValue = nextRewardValue;
+            neededDatesSlider.value = Oasis_PlantingManager.Instance.NDates;
             neededDatesAmountText.text = ""+nextRewardValue;
 
             //enable progression bar and its info
